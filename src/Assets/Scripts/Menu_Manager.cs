@@ -305,6 +305,14 @@ public class Menu_Manager : MonoBehaviour {
       
     }
 
+    void hideAdmobInt()
+    {
+    }
+
+    void showAdmobIntestital()
+    {
+    }
+
     void anim_played_set()
     {
         anim_played = true;
