@@ -14,7 +14,7 @@ public static class Host
 		Start("PlayerPrefs.txt");
 		Console.WriteLine(usage);
 		string line;
-		while (!PlayerLoop.hasQuit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
+		while (!PlayerLoop.hasQuit && (line = Console.ReadLine()) != null)
 		{
 			try { Do(line); }
 			catch (Exception e) { Console.WriteLine(e); }
@@ -52,6 +52,9 @@ public static class Host
 				break;
 			case "wait":
 				PlayerLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+				return;
+			case "quit":
+				Application.Quit();
 				return;
 			case "show":
 				foreach (var root in PlayerLoop.objects.Where(o => o.transform.parent == null)) Show(root, 0);

@@ -365,6 +365,8 @@ public class Store_Manager : MonoBehaviour
 			lastTime=dTime;
 		}
 
+		caluculate_Time_for_bonus ();   // life bonus for the time since lastTime
+
 		if (health_val >= 10000) {
 			life_cash_menu.text = health_val + string.Empty;
 			life_cash_Store.text = health_val + string.Empty;

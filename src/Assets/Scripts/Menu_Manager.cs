@@ -232,7 +232,7 @@ public class Menu_Manager : MonoBehaviour {
             {
                 if (menu.activeInHierarchy && !inapp_cash_dialogue.activeSelf && !ad_life_dialogue.activeSelf && !temploading.activeSelf)
                 {
-
+                    play_click_anim_active();
                 }
 
                 else if(levelsDialogue.activeInHierarchy && !inapp_cash_dialogue.activeSelf && !ad_life_dialogue.activeSelf && !temploading.activeSelf)

@@ -931,7 +931,7 @@ public class Game_Manager : MonoBehaviour {
 	public void onRestartClick()
 	{
 		Time.timeScale = 1;
-		currentLevelNumber = Application.loadedLevel - 1;
+		currentLevelNumber = Application.loadedLevel;
 		Alert.SetActive(false);
 		loading.SetActive(true);
 		GameObject.Find("SliderMgr").GetComponent <sliderMgr> ().enableSlider (currentLevelNumber);
