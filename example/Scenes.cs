@@ -38,10 +38,14 @@ public static class Scenes
 		menuManager.inapp_cash_dialogue = store.inapp_cash_dialogue = cashDialogue;
 		menuManager.quitDialogue = Animated(Obj("quitDialogue", mainMenu), "quit_anim");
 		var settings = menuManager.settingDialogue = Animated(Obj("settingDialogue", mainMenu), "setting_anim 1");
-		foreach (var name in new[] { "soundOn", "soundOff", "musicOn", "musicOff" })
-			typeof(Menu_Manager).GetField(name).SetValue(menuManager, Obj(name, settings));
-		foreach (var name in new[] { "kf", "ys", "moreBtn", "rewardBtn" })
-			typeof(Menu_Manager).GetField(name).SetValue(menuManager, Obj(name, menu));
+		menuManager.soundOn = Obj("soundOn", settings);
+		menuManager.soundOff = Obj("soundOff", settings);
+		menuManager.musicOn = Obj("musicOn", settings);
+		menuManager.musicOff = Obj("musicOff", settings);
+		menuManager.kf = Obj("kf", menu);
+		menuManager.ys = Obj("ys", menu);
+		menuManager.moreBtn = Obj("moreBtn", menu);
+		menuManager.rewardBtn = Obj("rewardBtn", menu);
 		store.freeMoney_Btn = Obj("freeMoney_Btn", menu);
 
 		menuManager.levels_buttons = Objs("levels_button", 6, levels);
@@ -72,9 +76,9 @@ public static class Scenes
 		store.purchase_c_bundle3 = Objs("purchase_c_bundle3_", 2, cashDialogue);
 		store.freeMoneyPre = PlayerLoop.Prefab("freeMoneyPre");
 		store.freePlanePre = PlayerLoop.Prefab("freePlanePre");
+		menuManager.container_Slider = Obj("container_Slider", storeDialogue);
 		Fill(store, storeDialogue);
 		Fill(menuManager, mainMenu);
-		menuManager.container_Slider.transform.SetParent(storeDialogue.transform, false);
 
 		Inactive(storeDialogue, levels, settings, menuManager.quitDialogue, lifeDialogue, cashDialogue, menuManager.loading,
 			menuManager.temploading, menuManager.video_panel, menuManager.bg_Store_Sprite, store.alert_cash, store.freeMoney_Btn);
