@@ -64,7 +64,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.deltaTime = frameTime * Time.timeScale;
-			time += 0.02 * Time.timeScale;
+			time += 0.02 * Time.timeScale;  // frameTime, kept in double so that timed calls fall on their frame
 			try
 			{
 				var scripts = Live().OfType<MonoBehaviour>().ToList();
