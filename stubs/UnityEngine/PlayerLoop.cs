@@ -84,7 +84,7 @@ namespace UnityEngine
 
 		static IEnumerable<Component> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
 
-		static bool Runs(Behaviour script) => script.enabled && script.gameObject.activeInHierarchy && objects.Contains(script.gameObject);
+		static bool Runs(Behaviour script) => script.enabled && script.gameObject.activeInHierarchy;
 
 		// The old scene's objects are gone; the new one's are built, then woken.
 		static void Load(int index)
