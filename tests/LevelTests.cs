@@ -96,8 +96,8 @@ public class LevelTests : GameTest
 		Assert.Equal(7000, PlayerPrefs.GetInt("p_Cash"));
 		Assert.Equal(20000, PlayerPrefs.GetInt("health_Index"));
 		Assert.Equal(2, PlayerPrefs.GetInt("level_Unlocked"));
-		Play("send Game_Manager getDouble");
-		Assert.Equal(9000, PlayerPrefs.GetInt("p_Cash"));
+		Play("send Game_Manager getFreeMoney", "send Game_Manager getDouble");
+		Assert.Equal(10000, PlayerPrefs.GetInt("p_Cash"));
 		Assert.False(Shown("doubleBtn"));
 	}
 

@@ -236,8 +236,8 @@ public class MenuTests : GameTest
 		Assert.True(Shown("store"));
 		Assert.False(Shown("levels"));
 		Play("key Escape", "wait 2");
-		Assert.True(Shown("menu"));
-		Assert.False(Shown("store"));
+		Assert.True(Shown("menu") && Shown("static_plane") && Shown("bg_Menu_Sprite"));
+		Assert.False(Shown("store") || Menu_Manager.isPlay);
 		Play("send Main_Menu setting", "key Escape", "wait 2");
 		Assert.True(Shown("menu"));
 		Assert.False(Shown("settingDialogue"));

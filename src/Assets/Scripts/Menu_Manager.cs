@@ -253,7 +253,7 @@ public class Menu_Manager : MonoBehaviour {
                 else if (store_obj.activeInHierarchy && !inapp_cash_dialogue.activeSelf && !ad_life_dialogue.activeSelf && !temploading.activeSelf)
                 {
                     isEscape = !isEscape;
-                    storeToMenu_anim_play();
+                    storeToMenu();
                     inapp_cash_dialogue.SetActive(false);
                     ad_life_dialogue.SetActive(false);
                 }

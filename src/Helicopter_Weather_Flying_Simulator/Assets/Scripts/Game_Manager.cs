@@ -1098,6 +1098,7 @@ public class Game_Manager : MonoBehaviour {
 	{
 		int sco = PlayerPrefs.GetInt("p_Cash");
 		PlayerPrefs.SetInt("p_Cash",sco+1000);
+		score = sco+1000;
 		freeMoney.SetActive(false);
 	}
 	
