@@ -110,7 +110,7 @@ public class Game_Manager : MonoBehaviour {
 	public GameObject          fuel_end_text;
 
 	bool 					isConsumeFuel;
-	int 					fuel_index = 11;
+	int 					fuel_index = Store_Manager.fuel_amount;
 	public float            fuel_decrease_rate = 5f;
 	public static bool       end_fuel_once;
 	public bool 			 isPlaying;
@@ -138,7 +138,7 @@ public class Game_Manager : MonoBehaviour {
 	{
 		instance = this;
 		player_number = Store_Manager.plane_number;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if(!PlayerPrefs.HasKey("level_played"))
 		{		
@@ -295,7 +295,7 @@ public class Game_Manager : MonoBehaviour {
 			InvokeRepeating("play_throtle_animation",1.5f,0.2f);
 		}
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	}
 
