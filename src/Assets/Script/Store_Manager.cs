@@ -666,9 +666,9 @@ public class Store_Manager : MonoBehaviour
 		plane_prices (plane_number);
 	}
 	
-	void plane_prices (int p_price)                   // plane price setting text and value using numbers
+	void plane_prices (int p_number)                   // plane price setting text and value using numbers
 	{ 
-		switch (p_price) {
+		switch (p_number) {
 		case 0:
 			
 			plane_Price.text = prices_Val [0] + string.Empty;

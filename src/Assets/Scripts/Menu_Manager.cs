@@ -739,9 +739,9 @@ public class Menu_Manager : MonoBehaviour {
 
     IEnumerator print_text()
     {
-        foreach (Text letter in mission)
+        foreach (Text mission_text in mission)
         {
-            letter.text = string.Empty;
+            mission_text.text = string.Empty;
         }
 
         switch (level_number)
@@ -846,11 +846,11 @@ public class Menu_Manager : MonoBehaviour {
 
     void disable_text()
     {
-        foreach (Text letter in mission)
+        foreach (Text mission_text in mission)
         {
-            if (letter != mission[level_number - 1])
+            if (mission_text != mission[level_number - 1])
             {
-                letter.enabled = false;
+                mission_text.enabled = false;
             }
         }
     }
